@@ -27,8 +27,8 @@ namespace IPoint.Branch.BL
         public List<VendedorSelectionData> GetVendedoresSucursalByFilter(string nombreUsuario, string nombreApellido, long? idTipoEmpleado, bool soloActivos)
         {
             StringComparison sinCaso = StringComparison.OrdinalIgnoreCase;
-            return GetAllObject<Usuario>(u => u.NombreUsuario.Contains(nombreUsuario ?? "", sinCaso)
-                && (u.Empleado.Nombre.Contains(nombreApellido ?? "", sinCaso) || u.Empleado.Apellido.Contains(nombreApellido ?? "", sinCaso))
+            return GetAllObject<Usuario>(u => u.NombreUsuario.Contains(nombreUsuario, sinCaso)
+                && (u.Empleado.Nombre.Contains(nombreApellido, sinCaso) || u.Empleado.Apellido.Contains(nombreApellido, sinCaso))
                 && (idTipoEmpleado == null || u.Empleado.TipoEmpleado.Id == idTipoEmpleado), soloActivos)
                 .Select(u => new VendedorSelectionData
                 {

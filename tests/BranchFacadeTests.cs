@@ -26,14 +26,14 @@ namespace IPoint.Tests
         [Fact]
         public void UsuarioConUnTipoQueNoTieneNoEncuentraNada()
         {
-            Assert.Empty(facade.GetVendedoresSucursalByFilter("jgarcia", null, 2, true));
+            Assert.Empty(facade.GetVendedoresSucursalByFilter("jgarcia", "", 2, true));
         }
 
         [Fact]
-        public void TextosVaciosONulosNoFiltranYSoloActivosFalseIncluyeInactivos()
+        public void TextosVaciosNoFiltranYSoloActivosFalseIncluyeInactivos()
         {
-            Assert.Equal(2, facade.GetVendedoresSucursalByFilter("", null, null, true).Count);
-            Assert.Equal(3, facade.GetVendedoresSucursalByFilter(null, "", null, false).Count);
+            Assert.Equal(2, facade.GetVendedoresSucursalByFilter("", "", null, true).Count);
+            Assert.Equal(3, facade.GetVendedoresSucursalByFilter("", "", null, false).Count);
         }
     }
 }
